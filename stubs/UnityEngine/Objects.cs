@@ -160,14 +160,15 @@ namespace UnityEngine
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-		// keeps the world position and rotation
+		// keeps the world position, rotation and scale
 		public Transform parent
 		{
 			get { return parentTransform; }
 			set
 			{
-				Vector3 p = position;
+				Vector3 p = position, s = lossyScale, ps = value == null ? Vector3.one : value.lossyScale;
 				Quaternion r = rotation;
+				localScale = new Vector3(s.x / ps.x, s.y / ps.y, s.z / ps.z);
 				if (parentTransform != null) parentTransform.children.Remove(this);
 				parentTransform = value;
 				if (value != null) value.children.Add(this);
