@@ -4,7 +4,7 @@ using UnityEngine;
 
 public static partial class Game
 {
-	static readonly float[] Turns = { 1.25f, 1.5f, 1.75f, 2f };
+	static readonly float[] Turns = { 1.5f, 1.6f, 1.8f, 2f };
 
 	// level 0 the tutorial, then levels of growing length and phosphorus count
 	static LevelSettings[] Levels()
@@ -29,12 +29,15 @@ public static partial class Game
 		int entry = 23, steps = (int)(360 * turns);
 		Vector3[] points = new Vector3[entry + steps + 1];
 		for (int i = 0; i < entry; i++) points[i] = new Vector3(-240 + 5 * i, 0, 0);
-		for (int i = 0; i <= steps; i++)
-		{
-			float shrink = (float)i / 360, angle = (180 - i) * Mathf.PI / 180;
-			points[entry + i] = new Vector3((125 - 40 * shrink) * (float)Math.Cos(angle), (90 - 27 * shrink) * (float)Math.Sin(angle), 0);
-		}
+		for (int i = 0; i <= steps; i++) points[entry + i] = Spiral(i);
 		return points;
+	}
+
+	// the spiral's point i degrees after its start on the left
+	static Vector3 Spiral(float i)
+	{
+		float shrink = i / 360, angle = (180 - i) * Mathf.PI / 180;
+		return new Vector3((125 - 40 * shrink) * (float)Math.Cos(angle), (90 - 27 * shrink) * (float)Math.Sin(angle), 0);
 	}
 
 	static void RegisterPrefabs()
@@ -90,14 +93,15 @@ public static partial class Game
 		GameObject item = Empty("tutorialGameItem", 0, 0, 0);
 		GameObject elements = Empty("TutoElements", 0, 0, 0, item);
 		elements.AddComponent<tutorialBehaviors>();
-		// where the board stops, and where a shot at the shown angle meets the chain then
-		float[,] stops = { { -52, 83, 56, 44 }, { 105, 47, 72, -35 }, { 80, -20, 0, 57 } };
+		// where on level 0's path the board stops, and where a shot at the shown angle meets the chain then
+		float[,] stops = { { 179, 79.3f, 55.5f }, { 228, 83.2f, -42.4f }, { 458, -0.5f, 56.3f } };
 		for (int i = 1; i <= 3; i++)
 		{
 			GameObject screen = Empty("tuto" + i, 0, 0, 0, elements);
 			TutorialObj("cache_tuto_tuto" + i, 0, 0, -20, 120, false, screen);
-			TutorialObj("tutorialGameItem" + i, stops[i - 1, 2], stops[i - 1, 3], -30, 16, true, screen).AddComponent<ScalingEffectBehavior>();
-			GameObject trigger = TutorialObj("tutoTrigger" + i, stops[i - 1, 0], stops[i - 1, 1], 0, 4, false, item);
+			TutorialObj("tutorialGameItem" + i, stops[i - 1, 1], stops[i - 1, 2], -30, 16, true, screen).AddComponent<ScalingEffectBehavior>();
+			Vector3 stop = Spiral(stops[i - 1, 0]);
+			GameObject trigger = TutorialObj("tutoTrigger" + i, stop.x, stop.y, 0, 4, false, item);
 			trigger.renderer.enabled = false;
 			trigger.AddComponent<SphereCollider>().isTrigger = true;
 			trigger.AddComponent<tutoTriggerBehavior>();
