@@ -99,7 +99,7 @@ public static partial class Game
 		GameObject go = new GameObject(name);
 		go.AddComponent<Renderer>().material.mainTexture = Resources.Load(name) as Texture;
 		go.transform.localScale = new Vector3(w, h, 1);
-		if (clickable) go.AddComponent<MeshCollider>();
+		if (clickable) go.AddComponent<MeshCollider>().isTrigger = true;
 		Place(go, x, y, z, parent);
 		return go;
 	}

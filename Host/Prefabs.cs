@@ -127,9 +127,10 @@ public static partial class Game
 		play.buttonClicked = Obj("playClicked", 115, 85, -50, 20, 20);
 		PauseButtonBehavior pauseButton = pause.AddComponent<PauseButtonBehavior>();
 		pauseButton.play = play;
-		pauseButton.pause = Obj("pause", 115, 85, -50, 20, 20);
-		pauseButton.pauseOver = Obj("pauseOver", 115, 85, -50, 20, 20);
-		pauseButton.pauseClicked = Obj("pauseClicked", 115, 85, -50, 20, 20);
+		// behind the play images, which hide them
+		pauseButton.pause = Obj("pause", 115, 85, -49, 20, 20);
+		pauseButton.pauseOver = Obj("pauseOver", 115, 85, -49, 20, 20);
+		pauseButton.pauseClicked = Obj("pauseClicked", 115, 85, -49, 20, 20);
 		foreach (GameObject image in new[] { play.button, play.buttonOver, play.buttonClicked, pauseButton.pause, pauseButton.pauseOver, pauseButton.pauseClicked })
 		{
 			image.transform.parent = pause.transform;

@@ -30,7 +30,7 @@ public class boardBehavior : MonoBehaviour {
 	private static float pauseTime=0;
 	public static bool freeze { get{return _freeze;} set
 		{_freeze=value;
-			if(_freeze && pauseTime==0){ pauseTime=Time.time;}else if(pauseTime!=0){totalTime-=Time.time-pauseTime;pauseTime=0;}
+			if(_freeze && pauseTime==0){ pauseTime=Time.time;}else if(pauseTime!=0){totalTime+=Time.time-pauseTime;pauseTime=0;}
 		}}
 	public static float totalTime { get{return GameSettings.gameTime;} set{ GameSettings.gameTime=value;} }
 	public static GameObject onSceneShooter;
