@@ -117,8 +117,8 @@ public static partial class Game
 		go.transform.localPosition = new Vector3(x, y, z);
 	}
 
-	// the main camera, orthographic, half-height 100, with FadeCS and an AudioSource
-	static GameObject MainCamera(bool withFadeCS = true)
+	// the main camera, orthographic, half-height 100, with FadeCS (fading at that speed) and an AudioSource
+	static GameObject MainCamera(bool withFadeCS = true, float fadingSpeed = 0)
 	{
 		GameObject cam = new GameObject("Main Camera");
 		cam.transform.position = new Vector3(0, 0, -500);
@@ -127,6 +127,7 @@ public static partial class Game
 		{
 			FadeCS fade = cam.AddComponent<FadeCS>();
 			fade.alpha = 1;
+			fade.fadingSpeed = fadingSpeed;
 			fade.texture = Resources.Load("fade") as Texture2D;
 		}
 		cam.AddComponent<AudioSource>();

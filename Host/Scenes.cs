@@ -9,7 +9,7 @@ public static partial class Game
 	{
 		{ "page_logo", PageLogo },
 		{ "preintro", () => {
-			MainCamera().AddComponent<preIntroSceneBehavior>();
+			MainCamera(true, -0.7f).AddComponent<preIntroSceneBehavior>(); // its script leaves the fading in to the scene
 			Obj("txt_intro", 0, 10, 10, 240, 150);
 			Obj("bouton_suivant", 100, -80, -1, 40, 20, true);
 			Obj("bouton_suivant_over", 100, -80, 0, 40, 20);
@@ -63,7 +63,7 @@ public static partial class Game
 
 	static void PageMission()
 	{
-		page_mission_principaleSceneBehavior page = MainCamera().AddComponent<page_mission_principaleSceneBehavior>();
+		page_mission_principaleSceneBehavior page = MainCamera(true, -0.7f).AddComponent<page_mission_principaleSceneBehavior>();
 		Obj("BG_page_mission_principale", 0, 0, 10, 266, 200);
 		Obj("bouton_next_page_mission_" + GameUtils.GetLangInitials(), 100, -80, 0, 40, 20, true);
 		page.PhosphoreToMove = Obj("phosphore", 0, 0, 0, 20, 20);

@@ -27,7 +27,9 @@ public class PageTests
 	public void PreintroShowsItsTextAndNextGoesToTheMission()
 	{
 		Play.Start("preintro", 1);
-		Assert.Contains("texturesLangues/pages/page_intro_fr", Play.Run("frames 1", "show"));
+		string screen = Play.Run("frames 60", "show");
+		Assert.Contains("texturesLangues/pages/page_intro_fr", screen);
+		Assert.Contains("overlay fade 0.30", screen);
 		Play.Click("bouton_suivant");
 		Play.Run("frames 90");
 		Assert.Equal("page_mission_principale", Engine.SceneName);
