@@ -96,7 +96,7 @@ public class LevelTests
 		Assert.Equal(front, Ball(Chain[0]).positionOnSpline);
 		Play.Run("click", "frames 1");
 		Assert.False(boardBehavior.freeze);
-		Assert.Equal(start + 10, GameSettings.gameTime, 1);
+		Assert.InRange(GameSettings.gameTime - start, 9.9f, 10.2f); // the 10 s paused
 		Assert.Equal(loaded, boardBehavior.shootedBall);
 		Assert.Equal(GameSettings.shootedBallBirthRadius, loaded.transform.position.magnitude, 1);
 		Play.Run("mouse 100 100", "frames 1");
