@@ -165,9 +165,7 @@ public class LevelTests
 		Assert.InRange(GameObject.Find("Score").transform.localPosition.y, -200, -199);
 		Play.Run("frames 40");
 		Assert.Equal(Vector3.zero, GameObject.Find("Score").transform.localPosition);
-		Play.Click("bouton_continuer_gameover_off_en");
-		Play.Run("frames 90");
-		Assert.Equal("page_educationelle", Engine.SceneName);
+		Play.ClickTo("bouton_continuer_gameover_off_en", "page_educationelle");
 		Play.NoException();
 	}
 

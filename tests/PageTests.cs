@@ -30,9 +30,7 @@ public class PageTests
 		string screen = Play.Run("frames 60", "show");
 		Assert.Contains("texturesLangues/pages/page_intro_fr", screen);
 		Assert.Contains("overlay fade 0.30", screen);
-		Play.Click("bouton_suivant");
-		Play.Run("frames 90");
-		Assert.Equal("page_mission_principale", Engine.SceneName);
+		Play.ClickTo("bouton_suivant", "page_mission_principale");
 		Play.NoException();
 	}
 
@@ -64,9 +62,7 @@ public class PageTests
 		Assert.Equal("menu", Engine.SceneName);
 		Assert.Equal(2, PlayerPrefs.GetInt("lastUnlockedLevelId"));
 		Game.Start("intro");
-		Play.Click("bouton_nouvelle_partie_en");
-		Play.Run("frames 90");
-		Assert.Equal("menu", Engine.SceneName);
+		Play.ClickTo("bouton_nouvelle_partie_en", "menu");
 		Assert.Equal(0, PlayerPrefs.GetInt("lastUnlockedLevelId"));
 		Play.NoException();
 	}
@@ -85,18 +81,12 @@ public class PageTests
 		foreach (string star in new[] { "0/etoile ", "0/etoile_2", "0/etoile_3", "1/etoile " }) Assert.Contains("levelButtonSideItem" + star, screen);
 		foreach (string star in new[] { "1/etoile_2", "1/etoile_3", "2/etoile" }) Assert.DoesNotContain("levelButtonSideItem" + star, screen);
 		Assert.DoesNotContain("level01Button_off", Play.Run("over levelGrid/level01Button_off", "frames 1", "show"));
-		Play.Click("levelGrid/level03Button_off");
-		Play.Run("frames 90");
-		Assert.Equal("menu", Engine.SceneName);
-		Play.Click("levelGrid/level01Button_off");
-		Play.Run("frames 90");
-		Assert.Equal("transition", Engine.SceneName);
+		Play.ClickTo("levelGrid/level03Button_off", "menu");
+		Play.ClickTo("levelGrid/level01Button_off", "transition");
 		Assert.Equal(1, GameSettings.levelChosedId);
 		Game.Start("menu");
 		Play.Run("frames 1");
-		Play.Click("levelGrid/level00Button_off");
-		Play.Run("frames 90");
-		Assert.Equal("playground", Engine.SceneName);
+		Play.ClickTo("levelGrid/level00Button_off", "playground");
 		Play.NoException();
 	}
 
@@ -106,13 +96,9 @@ public class PageTests
 		Play.Start("page_logo", 1, 3);
 		Play.Run("frames 2");
 		Assert.Contains("texturesLangues/repas/repas_3_fr", Play.Show());
-		Play.Click("bouton_menu_retour_fr_off");
-		Play.Run("frames 90");
-		Assert.Equal("menu", Engine.SceneName);
+		Play.ClickTo("bouton_menu_retour_fr_off", "menu");
 		Game.Start("transition");
-		Play.Click("bouton_menu_ok_off");
-		Play.Run("frames 90");
-		Assert.Equal("playground", Engine.SceneName);
+		Play.ClickTo("bouton_menu_ok_off", "playground");
 		Play.NoException();
 	}
 

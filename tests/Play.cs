@@ -32,6 +32,14 @@ static class Play
 
 	public static string Click(string name) { return Run("over " + name, "frames 1", "click"); }
 
+	// a click on that object, then the time to fade, after which the scene is that one
+	public static void ClickTo(string name, string scene)
+	{
+		Click(name);
+		Run("frames 90");
+		Assert.Equal(scene, Engine.SceneName);
+	}
+
 	// the pointer on a point of the board
 	public static void Aim(Vector3 world)
 	{
