@@ -37,8 +37,11 @@ public class LevelTests
 	[Fact]
 	public void ChainComesInAndShotsJoinItUntilTheWormholeSwallowsItAndTheGameIsOver()
 	{
-		Play.Level(1);
+		Play.Level(2);
 		Play.Run("frames 5");
+		Play.Level(1); // level 2 left with balls still to come
+		Play.Run("frames 5");
+		Assert.InRange(boardBehavior.inQueueBallColors.Count + Chain.Count + 1, 24, 27); // its 20 to 23 nutriments and 4 phosphorus
 		Assert.Equal(20, GameSettings.getMotionSpeed());
 		Play.Run("frames 55");
 		Vector3 target = Chain[Chain.Count / 2].transform.position;
@@ -236,6 +239,9 @@ public class LevelTests
 		Play.Run("frames 3");
 		Assert.Equal(2, Ball(boardBehavior.shootedBall).type);
 		Assert.Equal(2, Ball(boardBehavior.nextShootedBall).type);
+		SetChain(3, 3); // phosphorus alone, before three explosions: the chelator is loaded
+		Assert.True(System.Threading.Tasks.Task.Run(() => Play.Run("frames 3")).Wait(5000));
+		Assert.Equal(3, Ball(boardBehavior.shootedBall).type);
 		Play.NoException();
 	}
 
@@ -263,6 +269,9 @@ public class LevelTests
 			Assert.InRange(Vector3.Distance(points[i - 1], points[i]), 0.19f, 0.2001f);
 		Assert.True(points[points.Count - 1].z > 100);
 		Assert.Equal(TrajectoryHandler.centerPoint, GameObject.Find("Wormhole(Clone)").transform.position);
+		TrajectoryHandler.splinePoints = new List<Vector3> { Vector3.zero, new Vector3(10, 0, 0), new Vector3(10, 10, 0), new Vector3(0, 0.01f, 0) };
+		TrajectoryHandler.deleteUselessSplinePoints(); // a closed path: its last point on its first
+		Assert.Equal(3, TrajectoryHandler.splinePoints.Count);
 	}
 
 	[Fact]

@@ -69,6 +69,7 @@ public class boardBehavior : MonoBehaviour {
 			inQueueBallColors=new List<int>(new int[]{1,1,0,2,2,3,3,3,1,1,1});
 		}else{
 			//ONLY FOR NOT TUTORIAL
+			inQueueBallColors.Clear();
 			List<int> sequencesDistroOpportunities=new List<int>();
 			for(int i=0;i<GameSettings.sameColorSequenceRandomDistribution.Length;i++){
 				for(int j=0;j<GameSettings.sameColorSequenceRandomDistribution[i];j++){
@@ -80,8 +81,8 @@ public class boardBehavior : MonoBehaviour {
 			int currentColor=0;
 			int sequenceProvidedLength=0;
 			while(inQueueBallCounter<inQueueBallNumber){
-				sequenceProvidedLength=sequencesDistroOpportunities[Random.Range(0,sequencesDistroOpportunities.Count-1)]+1;
-				currentColor=(currentColor+Random.Range(1,GameSettings.boardBallModelsNames.Count-2))%(GameSettings.boardBallModelsNames.Count-1);
+				sequenceProvidedLength=sequencesDistroOpportunities[Random.Range(0,sequencesDistroOpportunities.Count)]+1;
+				currentColor=(currentColor+Random.Range(1,GameSettings.boardBallModelsNames.Count-1))%(GameSettings.boardBallModelsNames.Count-1);
 				for(int j=0;j<sequenceProvidedLength;j++){
 					inQueueBallCounter++;
 					inQueueBallColors.Add(currentColor);
@@ -98,7 +99,7 @@ public class boardBehavior : MonoBehaviour {
 
 			while(levelPhosBallsNumber>0){
 				int insertionPlace=Random.Range(0,inQueueBallColors.Count-1);
-				int sequenceLength=Mathf.Min(levelPhosBallsNumber,phosChainLengthOpportunities[Random.Range(0,phosChainLengthOpportunities.Count-1)]+1);
+				int sequenceLength=Mathf.Min(levelPhosBallsNumber,phosChainLengthOpportunities[Random.Range(0,phosChainLengthOpportunities.Count)]+1);
 				for(int i=0;i<sequenceLength;i++){
 					inQueueBallColors.Insert(insertionPlace,3);
 					levelPhosBallsNumber--;
@@ -257,7 +258,7 @@ public class boardBehavior : MonoBehaviour {
 							Instantiate (Resources.Load ("gameFX/touch"), new Vector3 ((Input.mousePosition.x / Screen.width - 0.5f) * 200 * Screen.width / Screen.height, (Input.mousePosition.y / Screen.height - 0.5f) * 200, 0), Quaternion.identity);
 						}else{
 							Vector3 toTouchFromCenter=-new Vector3(Screen.width/2,Screen.height/2,0)+Input.mousePosition;
-							if(toTouchFromCenter.magnitude< 65 /* Should be im front of shooter */){
+							if(toTouchFromCenter.magnitude< 65 /* Should be im front of shooter */ && shootedBall!=null && nextShootedBall!=null){
 								//Swap Balls
 								Vector3 tempPos=shootedBall.transform.position;
 								Vector3 tempPos2=nextShootedBall.transform.position;
@@ -549,10 +550,13 @@ public class boardBehavior : MonoBehaviour {
 				if(GameSettings.shooterBallModelsNames[ballType].Contains("Med") &&  explodedBlockNumber<3){
 					ballType=(ballType+1)%GameSettings.shooterBallModelsNames.Count;
 				}
+				bool medSkipped=false;
 				while(!isBallTypePresentOnBoard(ballType)){
 					ballType=(ballType+1)%GameSettings.shooterBallModelsNames.Count;
-					if(GameSettings.shooterBallModelsNames[ballType].Contains("Med") &&  explodedBlockNumber<3){
+					//Skipped once only: when phosphore alone is left, the chelator is the ball to load
+					if(GameSettings.shooterBallModelsNames[ballType].Contains("Med") &&  explodedBlockNumber<3 && !medSkipped){
 						ballType=(ballType+1)%GameSettings.shooterBallModelsNames.Count;
+						medSkipped=true;
 					}
 				}
 			}

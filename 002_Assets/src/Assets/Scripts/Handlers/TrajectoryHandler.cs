@@ -75,7 +75,7 @@ public class TrajectoryHandler : MonoBehaviour {
 
 				for (; i < max; i++) {
 						while (Vector3.Distance (splinePoints [i % max], splinePoints [(i + 1) % max]) < epsilon) {
-								splinePoints.RemoveAt (i + 1);
+								splinePoints.RemoveAt ((i + 1) % max);
 								max--;
 						}
 				}

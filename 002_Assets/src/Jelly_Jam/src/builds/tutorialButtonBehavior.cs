@@ -30,7 +30,7 @@ public class tutorialButtonBehavior : MonoBehaviour {
 		int points = 0;
 		int thisColor = boardBehavior.shootedBall.GetComponent<ballBehavior>().type;
 		
-		for(int i=boardBehavior.onBoardBallPopulation.Count - 1; i > 0; i--){
+		for(int i=boardBehavior.onBoardBallPopulation.Count - 1; i >= 0; i--){
 			if(boardBehavior.onBoardBallPopulation[i].GetComponent<ballBehavior>().type == thisColor)points ++;
 			else points = 0;
 			if(points >= bestPoints){
