@@ -165,9 +165,9 @@ public class boardBehavior : MonoBehaviour {
 			if(onBoardBallPopulation.Count>0){
 				mostAdvancedBallOnSplinePosition=onBoardBallPopulation[0].GetComponent<ballBehavior>().positionOnSpline;
 			}
-			if(onBoardBallPopulation.Count > 0 && onBoardBallPopulation[(int)(onBoardBallPopulation.Count-1)].GetComponent<ballBehavior>().backwardInertie==0)
-			{	onBoardBallPopulation[(int)(onBoardBallPopulation.Count-1)].GetComponent<ballBehavior>().positionOnSpline+=GameSettings.getMotionSpeed();}
-			for	(int i = (int)(onBoardBallPopulation.Count-1); i >= 0; i--) {
+			if(onBoardBallPopulation.Count > 0 && onBoardBallPopulation[onBoardBallPopulation.Count-1].GetComponent<ballBehavior>().backwardInertie==0)
+			{	onBoardBallPopulation[onBoardBallPopulation.Count-1].GetComponent<ballBehavior>().positionOnSpline+=GameSettings.getMotionSpeed();}
+			for	(int i = onBoardBallPopulation.Count-1; i >= 0; i--) {
 				//Stop Moving When ball goes out of spline
 				if(onBoardBallPopulation[i].GetComponent<ballBehavior>().positionOnSpline>TrajectoryHandler.lastTrajectoryPosition){
 					onBoardBallPopulation[i].GetComponent<ballBehavior>().positionOnSpline+=5;
@@ -265,7 +265,6 @@ public class boardBehavior : MonoBehaviour {
 								GameObject tempGO=shootedBall;
 								shootedBall=nextShootedBall;
 								nextShootedBall=tempGO;
-								tempGO=null;
 								shootedBall.transform.position=tempPos;
 								nextShootedBall.transform.position=tempPos2;
 								shootedBall.transform.parent=nextShootedBall.transform.parent;	 
@@ -358,7 +357,7 @@ public class boardBehavior : MonoBehaviour {
 
 	public void OnGUI(){
 		GUIText textScoreGUIGo=GameObject.Find("score_fr").guiText;
-		textScoreGUIGo.text=""+GameSettings.globalScore.ToString("D6");
+		textScoreGUIGo.text=GameSettings.globalScore.ToString("D6");
 		if(baseScoreFontSize<0){baseScoreFontSize=textScoreGUIGo.fontSize;}
 		textScoreGUIGo.fontSize=baseScoreFontSize*Screen.height/768;
 	}
@@ -401,8 +400,7 @@ public class boardBehavior : MonoBehaviour {
 				GameSettings.phosEliminated++;
 				GameSettings.globalScore+=10000;
 				GameSettings.scoreByBall[3]+=10000;
-				GameObject currentGO=null;
-				currentGO=Instantiate (Resources.Load ("GameFX/phosExplosion1"), onBoardBallPopulation [x].transform.position,Quaternion.identity)as GameObject;
+				GameObject currentGO=Instantiate (Resources.Load ("GameFX/phosExplosion1"), onBoardBallPopulation [x].transform.position,Quaternion.identity)as GameObject;
 				currentGO.GetComponent<ParticleSystem>().startDelay=Mathf.Abs(range-x);
 				currentGO=Instantiate (Resources.Load ("GameFX/phosExplosion2"), onBoardBallPopulation [x].transform.position,Quaternion.identity)as GameObject;
 				currentGO.GetComponent<ParticleSystem>().startDelay=Mathf.Abs(range-x);
@@ -462,8 +460,7 @@ public class boardBehavior : MonoBehaviour {
 						GameSettings.globalScore += score;
 						GameSettings.scoreByBall [(type)] += score; //to get all the balls by points
 						for (int i = range - left; i <= range + right; i++) {
-							GameObject currentGO=null;
-							currentGO=Instantiate (Resources.Load ("GameFX/explosion"), onBoardBallPopulation [i].transform.position, Quaternion.identity) as GameObject;
+							GameObject currentGO=Instantiate (Resources.Load ("GameFX/explosion"), onBoardBallPopulation [i].transform.position, Quaternion.identity) as GameObject;
 
 							currentGO.GetComponent<ParticleSystem>().startDelay=Mathf.Abs(range-i);
 

@@ -78,17 +78,17 @@ public class page_tutoSceneBehavior : MonoBehaviour
 		redBall1.transform.position = blueBall1.transform.position + new Vector3(-56,0,0);
 		typhoonWormhole.transform.position = typhoonReferenceBall.transform.position + new Vector3(-160,0,0);
 		
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Green"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Red"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Phosphore"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Phosphore"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Green"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Red"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Phosphore"), Vector3.zero, Quaternion.identity));
-		typhoonBalls.Add((GameObject)Object.Instantiate((GameObject)Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Green"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Red"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Phosphore"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Phosphore"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Green"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Red"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Phosphore"), Vector3.zero, Quaternion.identity));
+		typhoonBalls.Add((GameObject)Object.Instantiate(Resources.Load("Balls/originalBall-Blue"), Vector3.zero, Quaternion.identity));
 		
 		for (int i = 0; i < typhoonBalls.Count; i++)
 		{
@@ -110,28 +110,28 @@ public class page_tutoSceneBehavior : MonoBehaviour
 			if(Vector3.Distance(chelating.transform.position, shooter.transform.position) >= 65)
 			{
 				chelating.transform.position = shooter.transform.position + new Vector3(15,0,0);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/FX_500pts"), ball_phos1.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/phosExplosion1"), ball_phos1.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/phosExplosion2"), ball_phos1.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/FX_500pts"), ball_phos1.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/phosExplosion1"), ball_phos1.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/phosExplosion2"), ball_phos1.transform.position, Quaternion.identity);
 
-				Object.Instantiate((GameObject)Resources.Load("GameFX/FX_500pts"), ball_phos2.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/phosExplosion1"), ball_phos2.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/phosExplosion2"), ball_phos2.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/FX_500pts"), ball_phos2.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/phosExplosion1"), ball_phos2.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/phosExplosion2"), ball_phos2.transform.position, Quaternion.identity);
 
 			}
 			if(chelating.transform.position.x - shooter.transform.position.x < -13)
 			{
 				chelating.renderer.enabled = true;
 				chelatingMotion.renderer.enabled = true;
-				ball_phos1.gameObject.SetActiveRecursively(true);
-				ball_phos2.gameObject.SetActiveRecursively(true);
+				ball_phos1.SetActiveRecursively(true);
+				ball_phos2.SetActiveRecursively(true);
 			}
 			else
 			{
 				chelating.renderer.enabled = false;
 				chelatingMotion.renderer.enabled = false;
-				ball_phos1.gameObject.SetActiveRecursively(false);
-				ball_phos2.gameObject.SetActiveRecursively(false);
+				ball_phos1.SetActiveRecursively(false);
+				ball_phos2.SetActiveRecursively(false);
 			}
 			
 		}
@@ -157,12 +157,12 @@ public class page_tutoSceneBehavior : MonoBehaviour
 			if(greenBall3.transform.position.y - blueBall1.transform.position.y >= -10
 				&& greenBall1.renderer.enabled == true)
 			{
-				Object.Instantiate((GameObject)Resources.Load("GameFX/FX_100pts"), greenBall1.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/FX_100pts"), greenBall2.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/FX_100pts"), greenBall3.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/explosion"), greenBall1.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/explosion"), greenBall2.transform.position, Quaternion.identity);
-				Object.Instantiate((GameObject)Resources.Load("GameFX/explosion"), greenBall3.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/FX_100pts"), greenBall1.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/FX_100pts"), greenBall2.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/FX_100pts"), greenBall3.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/explosion"), greenBall1.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/explosion"), greenBall2.transform.position, Quaternion.identity);
+				Object.Instantiate(Resources.Load("GameFX/explosion"), greenBall3.transform.position, Quaternion.identity);
 				greenBall1.renderer.enabled = false;
 				greenBall2.renderer.enabled = false;
 				greenBall3.renderer.enabled = false;			
@@ -198,7 +198,7 @@ public class page_tutoSceneBehavior : MonoBehaviour
 					typhoonBalls[i].transform.position += new Vector3(-0.3f, 0, 0);
 				}
 				
-				typhoonBalls[i].transform.localScale = Vector3.one * (14 - (float)(typhoonReferenceBall.transform.position.z - typhoonBalls[i].transform.position.z) / 50);
+				typhoonBalls[i].transform.localScale = Vector3.one * (14 - (typhoonReferenceBall.transform.position.z - typhoonBalls[i].transform.position.z) / 50);
 				if(Mathf.Abs(typhoonReferenceBall.transform.position.z - typhoonBalls[i].transform.position.z) > 18)
 				{
 					
@@ -245,9 +245,9 @@ public class page_tutoSceneBehavior : MonoBehaviour
 		
 		PageNumber = (PageNumber + 4 + progression) % 4;
 		
-		animations[0].gameObject.SetActiveRecursively(false);
-		animations[1].gameObject.SetActiveRecursively(false);
-		animations[2].gameObject.SetActiveRecursively(false);
+		animations[0].SetActiveRecursively(false);
+		animations[1].SetActiveRecursively(false);
+		animations[2].SetActiveRecursively(false);
 		
 		textPage1.renderer.enabled = false;
 		textPage2.renderer.enabled = false;
@@ -261,17 +261,17 @@ public class page_tutoSceneBehavior : MonoBehaviour
 		switch (PageNumber)
 		{
 		case 0:
-			animations[0].gameObject.SetActiveRecursively(true);
+			animations[0].SetActiveRecursively(true);
 			GameObject.Find("pageIndicator1").renderer.enabled = true;
 			textPage1.renderer.enabled = true;
 			break;
 		case 1:
-			animations[1].gameObject.SetActiveRecursively(true);
+			animations[1].SetActiveRecursively(true);
 			GameObject.Find("pageIndicator2").renderer.enabled = true;
 			textPage2.renderer.enabled = true;
 			break;
 		case 2:
-			animations[2].gameObject.SetActiveRecursively(true);
+			animations[2].SetActiveRecursively(true);
 			GameObject.Find("pageIndicator3").renderer.enabled = true;
 			textPage3.renderer.enabled = true;
 			break;

@@ -48,7 +48,7 @@ public class transitionSceneBehavior : MonoBehaviour {
 		scrPoint = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
 		ray = Camera.main.ScreenPointToRay(scrPoint);
 		BackButton.renderer.enabled = true;
-		GameObject.Find("bouton_menu_ok_off").gameObject.renderer.enabled = true;
+		GameObject.Find("bouton_menu_ok_off").renderer.enabled = true;
 		
 		if(Physics.Raycast(ray, out hit))
 		{
@@ -68,7 +68,7 @@ public class transitionSceneBehavior : MonoBehaviour {
 				}
 				else if(hit.collider.name == "bouton_menu_ok_off") 
 				{
-					GameObject.Find("bouton_menu_ok_off").gameObject.renderer.enabled = false;
+					GameObject.Find("bouton_menu_ok_off").renderer.enabled = false;
 					FadeCSD = Camera.main.GetComponent<FadeCS>();
 					FadeCSD.fadingSpeed = 0.7f;
 					FadeCSD.functionToCall = delegate{Application.LoadLevel("playground");};

@@ -50,8 +50,7 @@ public class ballBehavior : MonoBehaviour {
 		if (hasBeenShooted == true) {
 			if ( shootedBallDirection == Vector3.zero ) {
 				if ( transform.position != Vector3.zero ) {
-					var distanceFromCenter = transform.position;
-					if (distanceFromCenter.magnitude < GameSettings.shootedBallBirthRadius - 1 ) {
+					if (transform.position.magnitude < GameSettings.shootedBallBirthRadius - 1 ) {
 						this.transform.Translate ( new Vector3(1, 0, 0), Space.World );
 					} 
 				}
@@ -76,9 +75,7 @@ public class ballBehavior : MonoBehaviour {
 			} else {
 				idealPosition = TrajectoryHandler.trajectoryPoints [0];
 			}
-			Vector3 future = transform.position + (idealPosition - transform.position) * GameSettings.ballMotionLinearisationFactor;
-			
-			transform.position = future;
+			transform.position += (idealPosition - transform.position) * GameSettings.ballMotionLinearisationFactor;
 
 			transform.Rotate (new Vector3(1, 1, 0.5f));
 		}		

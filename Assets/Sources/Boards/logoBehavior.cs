@@ -13,8 +13,8 @@ public class logoBehavior : MonoBehaviour {
 		{
 			for (int j = 0; j < 3 ; j++) 
 			{
-				partObjects[i,j] = (GameObject.Find ("square-"+i+"-"+j));
-				partPosition[i,j] = new Vector2 ((float)(i*20), (float)(j*20));
+				partObjects[i,j] = GameObject.Find ("square-"+i+"-"+j);
+				partPosition[i,j] = new Vector2 (i*20, j*20);
 			}
 		}
 	}

@@ -17,9 +17,8 @@ public partial class Fade : MonoBehaviour
     {
         alpha = alpha + fadeDir * fadeSpeed * Time.deltaTime;
         alpha = Mathf.Clamp01(alpha);
-        float temp = (float)alpha;
         Color tempColor = GUI.color;
-        tempColor.a = temp;
+        tempColor.a = alpha;
         GUI.color = tempColor;
         GUI.depth = drawDepth;
         GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), fadeOutTexture);

@@ -9,7 +9,7 @@ public class MovingBehavior : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		transform.localPosition = position_init;;
+		transform.localPosition = position_init;
 		time = -Mathf.PI/2;
 	}
 	
@@ -20,8 +20,7 @@ public class MovingBehavior : MonoBehaviour {
 		{
 			time += Mathf.PI / 40;
 			
-			Vector3 vec = Vector3.zero;
-			vec = position_final - position_init;
+			Vector3 vec = position_final - position_init;
 			
 			transform.localPosition = position_init + vec*(1+Mathf.Sin (time))/2;
 		} 
