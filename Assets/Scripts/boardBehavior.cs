@@ -398,8 +398,8 @@ public class boardBehavior : MonoBehaviour {
 			for(int x=range-k+1;x<=range+i-1;x++){
 			
 				GameSettings.phosEliminated++;
-				GameSettings.globalScore+=10000;
-				GameSettings.scoreByBall[3]+=10000;
+				GameSettings.globalScore+=GameSettings.pointsByPhos;
+				GameSettings.scoreByBall[3]+=GameSettings.pointsByPhos;
 				GameObject currentGO=Instantiate (Resources.Load ("GameFX/phosExplosion1"), onBoardBallPopulation [x].transform.position,Quaternion.identity)as GameObject;
 				currentGO.GetComponent<ParticleSystem>().startDelay=Mathf.Abs(range-x);
 				currentGO=Instantiate (Resources.Load ("GameFX/phosExplosion2"), onBoardBallPopulation [x].transform.position,Quaternion.identity)as GameObject;
