@@ -212,16 +212,16 @@ public class boardBehavior : MonoBehaviour {
 			if (newBall != null) {
 				if(onBoardBallPopulation.Count>0){
 					if(onBoardBallPopulation[onBoardBallPopulation.Count-1].GetComponent<ballBehavior>().positionOnSpline>=GameUtils.getBallSpacing(newBall,onBoardBallPopulation[onBoardBallPopulation.Count-1])){
-						ballBehavior scripNewBall=newBall.GetComponent<ballBehavior>();
+						ballBehavior scriptNewBall=newBall.GetComponent<ballBehavior>();
 						onBoardBallPopulation.Add (newBall);
-						scripNewBall.isConnectedToNextOne=true;
-						scripNewBall.onBoardId=onBoardBallPopulation.Count-1;
+						scriptNewBall.isConnectedToNextOne=true;
+						scriptNewBall.onBoardId=onBoardBallPopulation.Count-1;
 						newBall=null;
 					}
 				 }else{
-					ballBehavior scripNewBall=newBall.GetComponent<ballBehavior>();
+					ballBehavior scriptNewBall=newBall.GetComponent<ballBehavior>();
 					onBoardBallPopulation.Add (newBall);
-					scripNewBall.onBoardId=0;
+					scriptNewBall.onBoardId=0;
 					newBall=null;
 				}
 			}
@@ -278,7 +278,7 @@ public class boardBehavior : MonoBehaviour {
 
 
 						if (!ballsSwapped && shootedBall != null) {
-							//Check that md	 ShootedBall is fully attached to the shooter (to prevent shoot if  arriving to fast)
+							//Check that the ShootedBall is fully attached to the shooter (to prevent shoot if  arriving to fast)
 							Vector3 ballPosToShooter = shootedBall.transform.position;
 							if (ballPosToShooter.magnitude <= GameSettings.shootedBallBirthRadius + 0.1) {
 								shootedBall.transform.parent = null;

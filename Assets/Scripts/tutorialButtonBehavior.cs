@@ -25,7 +25,7 @@ public class tutorialButtonBehavior : MonoBehaviour {
 	// compte le nombre de boules similaires a cote des autres
 	
 	int findNewBestSolution(){
-		int resultOne = boardBehavior.onBoardBallPopulation.Count;
+		int bestSolutionId = boardBehavior.onBoardBallPopulation.Count;
 		int bestPoints = 0;
 		int points = 0;
 		int thisColor = boardBehavior.shootedBall.GetComponent<ballBehavior>().type;
@@ -35,10 +35,10 @@ public class tutorialButtonBehavior : MonoBehaviour {
 			else points = 0;
 			if(points >= bestPoints){
 				bestPoints = points;
-				resultOne = i;
+				bestSolutionId = i;
 			}
 		}
 		
-		return resultOne;
+		return bestSolutionId;
 	}
 }

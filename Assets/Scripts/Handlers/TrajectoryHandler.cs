@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class TrajectoryHandler : MonoBehaviour {
 		public static bool debugMode = GameSettings.debugMode;
 		public static List<Vector3> trajectoryPoints;
-		public static List<Vector3> typoonPoints;
+		public static List<Vector3> typhoonPoints;
 		public static GameObject spline;
 		public static List<Vector3> splinePoints;
 		public static int lastTrajectoryPosition;

@@ -50,7 +50,7 @@ public class GameSettings : MonoBehaviour {
 	public static float shootedBallBirthRadius = 13f;
 	
 	// Longueur de la cycloide du tireur
-	public static float shoooterMotionLinearisationFactor = 0.3f; // Expected : 0 to 1
+	public static float shooterMotionLinearisationFactor = 0.3f; // Expected : 0 to 1
 	
 	// Longueur de la cycloide des boules du plateau
 	public static float boardBallMotionCycleSpeed = 0.020f;
