@@ -23,8 +23,7 @@ public class FadeCS : MonoBehaviour {
 	void OnGUI()  {
 		alpha += fadingSpeed * Time.deltaTime;
 		alpha = Mathf.Clamp01 (alpha);
-		Color temp = GUI.color;
-		GUI.color = new Color (temp.r, GUI.color.g, GUI.color.b, alpha);
+		GUI.color = new Color (GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 		GUI.depth = drawDepth;
 		GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), texture);
 		if ((alpha == 1 && fadingSpeed > 0) || (alpha == 0 && fadingSpeed < 0)) {
