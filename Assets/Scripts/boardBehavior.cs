@@ -559,13 +559,13 @@ public class boardBehavior : MonoBehaviour {
 			}
 		}
 
-		GameObject shootedBall;
-		shootedBall = Instantiate(Resources.Load("Balls/"+GameSettings.shooterBallModelsNames[ballType]), Vector3.zero, new Quaternion(0,0,0,0)) as GameObject;
-		shootedBall.GetComponent<ballBehavior>().type=ballType;
-		shootedBall.GetComponent<ballBehavior>().hasBeenShooted=true;
-		shootedBall.GetComponent<ballBehavior>().isConnectedToNextOne=true;
+		GameObject ball;
+		ball = Instantiate(Resources.Load("Balls/"+GameSettings.shooterBallModelsNames[ballType]), Vector3.zero, new Quaternion(0,0,0,0)) as GameObject;
+		ball.GetComponent<ballBehavior>().type=ballType;
+		ball.GetComponent<ballBehavior>().hasBeenShooted=true;
+		ball.GetComponent<ballBehavior>().isConnectedToNextOne=true;
 
-		return shootedBall;
+		return ball;
 		}
 
 	Vector3 getMousePositionNormalizedVector(){
